@@ -260,9 +260,9 @@ namespace wordtojpg
 				try
 				{
 					showStatus("Opening...");
-					// The instance is created from its COM class id and cast to the Word
+					// The instance is created by its ProgID "Word.Application" and cast to the Word
 					// Application interface.
-					wordApp = (Microsoft.Office.Interop.Word.Application) Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("000209FF-0000-0000-C000-000000000046")));
+					wordApp = (Microsoft.Office.Interop.Word.Application) Microsoft.VisualBasic.Interaction.CreateObject("Word.Application");
 					// Opened read-only. The fourth argument, AddToRecentFiles, gets false.
 					wordDoc = wordApp.Documents.Open(ref filename,
 						ref ConfirmConversions,
@@ -371,7 +371,7 @@ namespace wordtojpg
 				try
 				{
 					showStatus("Opening...");
-					wordApp = (Microsoft.Office.Interop.Word.Application)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("000209FF-0000-0000-C000-000000000046")));
+					wordApp = (Microsoft.Office.Interop.Word.Application)Microsoft.VisualBasic.Interaction.CreateObject("Word.Application");
 					wordDoc = wordApp.Documents.Open(
 						ref filename, ref missing, ref readOnly, ref missingValue, ref missingValue, ref missingValue,
 						ref missingValue, ref missingValue, ref missingValue, ref missingValue, ref missingValue,
