@@ -295,7 +295,7 @@ namespace wordtojpg
 								int i2 = 1;
 								object metafileData = pane.Pages[i2].EnhMetaFileBits;
 								string image_path = System.IO.Path.Combine(folder, image_name + "-" + i2.ToString());
-								string jpg_path = System.IO.Path.ChangeExtension(image_path, "jpg");
+								string jpg_path = image_path + ".jpg";
 								using (MemoryStream s1 = new MemoryStream((byte[])metafileData))
 								{
 									Bitmap b = new Bitmap(s1);
@@ -450,7 +450,12 @@ namespace wordtojpg
 			// quality is the trackbar value, from 30 to 100.
 			System.Drawing.Imaging.EncoderParameter jpgParameter = new System.Drawing.Imaging.EncoderParameter(myEncoder, (long)quality);
 			myEncoderParameters.Param[0] = jpgParameter;
-			newImage.Save(filePath, jpgEncoder, myEncoderParameters);
+			// Saved through a stream, so that the path goes through the same file calls as the
+			// rest of the program's paths.
+			using (FileStream stream = File.Create(filePath))
+			{
+				newImage.Save(stream, jpgEncoder, myEncoderParameters);
+			}
 			return;
 		}
 

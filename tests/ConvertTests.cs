@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
@@ -142,5 +143,38 @@ public class ConvertTests
 				File.Move(xps2img + ".away", xps2img);
 			}
 		});
+	}
+
+	[Fact]
+	public void WithoutXpsExportOnlyTheFirstPageIsConverted()
+	{
+		string two = Docx("two.docx", "First page", "Second page");
+		string dotted = Docx("my.report.docx", "Only page");
+		System.Environment.SetEnvironmentVariable("STANDIN_WORD_WITHOUT_XPS", "1");
+		try
+		{
+			Ui.WithWindow(form =>
+			{
+				Assert.Equal(new[] { Start, "Finished, but only the first page successfully converted to JPG image." },
+					Convert(form, two, Path.Combine(dir, "two"), DialogResult.Yes, DialogResult.OK));
+				Assert.Equal(new[] { "two-1.jpg" }, Directory.GetFiles(Path.Combine(dir, "two")).Select(Path.GetFileName));
+				string page = Path.Combine(dir, "two", "two-1.jpg");
+				using (var image = new Bitmap(page))
+				{
+					Assert.Equal(PixelFormat.Format24bppRgb, image.PixelFormat);
+					Assert.True(image.Width <= 992 && image.Height <= 1404 && (image.Width == 992 || image.Height == 1404));
+					Assert.True(image.GetPixel(image.Width / 2, image.Height / 2).GetBrightness() > 0.95);
+				}
+				Assert.True(Ink(page) > 50);
+
+				Assert.Equal(new[] { Start, "Finished, successfully converted to JPG image." },
+					Convert(form, dotted, Path.Combine(dir, "dotted"), DialogResult.Yes, DialogResult.OK));
+				Assert.Equal(new[] { "my.report-1.jpg" }, Directory.GetFiles(Path.Combine(dir, "dotted")).Select(Path.GetFileName));
+			});
+		}
+		finally
+		{
+			System.Environment.SetEnvironmentVariable("STANDIN_WORD_WITHOUT_XPS", null);
+		}
 	}
 }

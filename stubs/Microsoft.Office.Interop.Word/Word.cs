@@ -1,8 +1,13 @@
 // Plain stand-in for Microsoft Word, which these machines lack; it is not Word. The form creates
 // it by the ProgID "Word.Application". It reads a .docx: the text of each paragraph of
-// word/document.xml, one page per explicit page break; it saves that as XPS.
+// word/document.xml, one page per explicit page break; it saves that as XPS and gives each
+// page's metafile. With the environment variable STANDIN_WORD_WITHOUT_XPS set to 1 it is a Word
+// without XPS export.
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
@@ -50,7 +55,7 @@ namespace Microsoft.Office.Interop.Word
 		static readonly XNamespace Xps = "http://schemas.microsoft.com/xps/2005/06";
 
 		// A4 at 96 per inch; the text starts one inch in, one line every LineHeight.
-		public const double Width = 793.7, Height = 1122.5, Margin = 96, LineHeight = 24, EmSize = 16;
+		public const float Width = 793.7f, Height = 1122.5f, Margin = 96, LineHeight = 24, EmSize = 16;
 
 		// The lines of each page.
 		List<List<string>> pages = new List<List<string>> { new List<string>() };
@@ -83,7 +88,7 @@ namespace Microsoft.Office.Interop.Word
 
 		public Windows Windows
 		{
-			get { throw new NotImplementedException(); }
+			get { return new StandInList(new[] { new StandInWindow(pages) }); }
 		}
 
 		/// <summary>
@@ -95,7 +100,7 @@ namespace Microsoft.Office.Interop.Word
 			ref object InsertLineBreaks, ref object AllowSubstitutions, ref object LineEnding, ref object AddBiDiMarks,
 			ref object CompatibilityMode)
 		{
-			if ((WdSaveFormat)FileFormat != WdSaveFormat.wdFormatXPS)
+			if ((WdSaveFormat)FileFormat != WdSaveFormat.wdFormatXPS || Environment.GetEnvironmentVariable("STANDIN_WORD_WITHOUT_XPS") == "1")
 			{
 				throw new NotSupportedException("The stand-in Word saves XPS only.");
 			}
@@ -135,6 +140,128 @@ namespace Microsoft.Office.Interop.Word
 		public void Close(ref object SaveChanges, ref object OriginalFormat, ref object RouteDocument)
 		{
 			pages = null;
+		}
+	}
+
+	/// <summary>
+	/// The document's one window, which is also its one pane.
+	/// </summary>
+	class StandInWindow : Window, Pane
+	{
+		readonly List<List<string>> pages;
+
+		public StandInWindow(List<List<string>> pages)
+		{
+			this.pages = pages;
+		}
+
+		public Panes Panes
+		{
+			get { return new StandInList(new[] { this }); }
+		}
+
+		public Pages Pages
+		{
+			get { return new StandInList(pages.Select(lines => new StandInPage(lines)).ToList()); }
+		}
+	}
+
+	class StandInList : Windows, Panes, Pages
+	{
+		readonly IList items;
+
+		public StandInList(IList items)
+		{
+			this.items = items;
+		}
+
+		public int Count
+		{
+			get { return items.Count; }
+		}
+
+		public Page this[int index]
+		{
+			get { return (Page)items[index - 1]; }
+		}
+
+		public IEnumerator GetEnumerator()
+		{
+			return items.GetEnumerator();
+		}
+	}
+
+	class StandInPage : Page
+	{
+		readonly List<string> lines;
+
+		public StandInPage(List<string> lines)
+		{
+			this.lines = lines;
+		}
+
+		/// <summary>
+		/// An EMF of the page at its size, 96 per inch: the outline of each line's text, filled
+		/// black in one EMR_POLYPOLYGON16.
+		/// </summary>
+		public object EnhMetaFileBits
+		{
+			get
+			{
+				int width = (int)Math.Ceiling(StandInDocument.Width), height = (int)Math.Ceiling(StandInDocument.Height);
+				var text = new GraphicsPath();
+				FontFamily family = FontFamily.GenericSansSerif;
+				float ascent = StandInDocument.EmSize * family.GetCellAscent(FontStyle.Regular) / family.GetEmHeight(FontStyle.Regular);
+				for (int n = 0; n < lines.Count; n++)
+				{
+					text.AddString(lines[n], family, (int)FontStyle.Regular, StandInDocument.EmSize,
+						new PointF(StandInDocument.Margin, StandInDocument.Margin + (n + 1) * StandInDocument.LineHeight - ascent), StringFormat.GenericTypographic);
+				}
+				text.Flatten();
+				PointF[] points = text.PathPoints;
+				// One polygon for each figure of the outline.
+				var counts = new List<int>();
+				for (int i = 0; i < points.Length; i++)
+				{
+					if ((text.PathTypes[i] & (byte)PathPointType.PathTypeMask) == (byte)PathPointType.Start)
+					{
+						counts.Add(0);
+					}
+					counts[counts.Count - 1]++;
+				}
+				var emf = new BinaryWriter(new MemoryStream());
+				// EMR_HEADER: bounds in pixels, frame in hundredths of a millimetre (both inclusive),
+				// a reference device of 960 pixels to 254 mm; its size and record count are set last.
+				Write(emf, 1, 88, 0, 0, width - 1, height - 1, 0, 0, (width - 1) * 2540 / 96, (height - 1) * 2540 / 96,
+					0x464D4520, 0x10000, 0, 0, 1, 0, 0, 0, 960, 960, 254, 254);
+				// EMR_SELECTOBJECT of the stock black brush.
+				Write(emf, 37, 12, unchecked((int)0x80000004));
+				if (points.Length > 0)
+				{
+					Rectangle bounds = Rectangle.Round(text.GetBounds());
+					Write(emf, 91, 32 + counts.Count * 4 + points.Length * 4, bounds.Left, bounds.Top, bounds.Right, bounds.Bottom, counts.Count, points.Length);
+					counts.ForEach(emf.Write);
+					foreach (PointF point in points)
+					{
+						emf.Write((short)Math.Round(point.X));
+						emf.Write((short)Math.Round(point.Y));
+					}
+				}
+				// EMR_EOF, with no palette.
+				Write(emf, 14, 20, 0, 16, 20);
+				byte[] bytes = ((MemoryStream)emf.BaseStream).ToArray();
+				BitConverter.GetBytes(bytes.Length).CopyTo(bytes, 48);
+				BitConverter.GetBytes(points.Length > 0 ? 4 : 3).CopyTo(bytes, 52);
+				return bytes;
+			}
+		}
+
+		static void Write(BinaryWriter emf, params int[] values)
+		{
+			foreach (int value in values)
+			{
+				emf.Write(value);
+			}
 		}
 	}
 }
