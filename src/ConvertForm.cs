@@ -450,8 +450,8 @@ namespace wordtojpg
 			// quality is the trackbar value, from 30 to 100.
 			System.Drawing.Imaging.EncoderParameter jpgParameter = new System.Drawing.Imaging.EncoderParameter(myEncoder, (long)quality);
 			myEncoderParameters.Param[0] = jpgParameter;
-			// Saved through a stream, so that the path goes through the same file calls as the
-			// rest of the program's paths.
+			// Saved through a FileStream, which takes the path as the program's other file calls
+			// do; under Mono, MONO_IOMAP maps its backslashes there and not in the native save.
 			using (FileStream stream = File.Create(filePath))
 			{
 				newImage.Save(stream, jpgEncoder, myEncoderParameters);

@@ -12,7 +12,7 @@ namespace Microsoft.Office.Interop.Word
 	public interface _Application
 	{
 		Documents Documents { get; }
-		void Quit(ref object SaveChanges, ref object OriginalFormat, ref object RouteDocument);
+		void Quit(ref object SaveChanges, ref object option2, ref object option3);
 	}
 
 	public interface Application : _Application
@@ -22,20 +22,17 @@ namespace Microsoft.Office.Interop.Word
 	public interface Documents
 	{
 		Document Open(ref object FileName, ref object ConfirmConversions, ref object ReadOnly, ref object AddToRecentFiles,
-			ref object PasswordDocument, ref object PasswordTemplate, ref object Revert, ref object WritePasswordDocument,
-			ref object WritePasswordTemplate, ref object Format, ref object Encoding, ref object Visible,
-			ref object OpenAndRepair, ref object DocumentDirection, ref object NoEncodingDialog, ref object XMLTransform);
+			ref object option5, ref object option6, ref object option7, ref object option8, ref object option9, ref object option10,
+			ref object option11, ref object option12, ref object option13, ref object option14, ref object option15, ref object option16);
 	}
 
 	public interface _Document
 	{
 		Windows Windows { get; }
-		void SaveAs2(ref object FileName, ref object FileFormat, ref object LockComments, ref object Password,
-			ref object AddToRecentFiles, ref object WritePassword, ref object ReadOnlyRecommended, ref object EmbedTrueTypeFonts,
-			ref object SaveNativePictureFormat, ref object SaveFormsData, ref object SaveAsAOCELetter, ref object Encoding,
-			ref object InsertLineBreaks, ref object AllowSubstitutions, ref object LineEnding, ref object AddBiDiMarks,
-			ref object CompatibilityMode);
-		void Close(ref object SaveChanges, ref object OriginalFormat, ref object RouteDocument);
+		void SaveAs2(ref object FileName, ref object FileFormat, ref object option3, ref object option4, ref object option5,
+			ref object option6, ref object option7, ref object option8, ref object option9, ref object option10, ref object option11,
+			ref object option12, ref object option13, ref object option14, ref object option15, ref object option16, ref object option17);
+		void Close(ref object SaveChanges, ref object option2, ref object option3);
 	}
 
 	public interface Document : _Document

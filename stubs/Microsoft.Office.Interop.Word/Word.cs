@@ -30,26 +30,25 @@ namespace Microsoft.Office.Interop.Word
 		/// Reads the .docx; what is missing or not a .docx makes it throw, as Word does.
 		/// </summary>
 		public Document Open(ref object FileName, ref object ConfirmConversions, ref object ReadOnly, ref object AddToRecentFiles,
-			ref object PasswordDocument, ref object PasswordTemplate, ref object Revert, ref object WritePasswordDocument,
-			ref object WritePasswordTemplate, ref object Format, ref object Encoding, ref object Visible,
-			ref object OpenAndRepair, ref object DocumentDirection, ref object NoEncodingDialog, ref object XMLTransform)
+			ref object option5, ref object option6, ref object option7, ref object option8, ref object option9, ref object option10,
+			ref object option11, ref object option12, ref object option13, ref object option14, ref object option15, ref object option16)
 		{
 			var document = new StandInDocument((string)FileName);
 			open.Add(document);
 			return document;
 		}
 
-		public void Quit(ref object SaveChanges, ref object OriginalFormat, ref object RouteDocument)
+		public void Quit(ref object SaveChanges, ref object option2, ref object option3)
 		{
 			foreach (StandInDocument document in open)
 			{
-				document.Close(ref SaveChanges, ref OriginalFormat, ref RouteDocument);
+				document.Close(ref SaveChanges, ref option2, ref option3);
 			}
 			open = null;
 		}
 	}
 
-	public class StandInDocument : Document
+	class StandInDocument : Document
 	{
 		static readonly XNamespace W = "http://schemas.openxmlformats.org/wordprocessingml/2006/main";
 		static readonly XNamespace Xps = "http://schemas.microsoft.com/xps/2005/06";
@@ -94,11 +93,9 @@ namespace Microsoft.Office.Interop.Word
 		/// <summary>
 		/// Writes an XPS package: one FixedPage per page, each line's text in a Glyphs element.
 		/// </summary>
-		public void SaveAs2(ref object FileName, ref object FileFormat, ref object LockComments, ref object Password,
-			ref object AddToRecentFiles, ref object WritePassword, ref object ReadOnlyRecommended, ref object EmbedTrueTypeFonts,
-			ref object SaveNativePictureFormat, ref object SaveFormsData, ref object SaveAsAOCELetter, ref object Encoding,
-			ref object InsertLineBreaks, ref object AllowSubstitutions, ref object LineEnding, ref object AddBiDiMarks,
-			ref object CompatibilityMode)
+		public void SaveAs2(ref object FileName, ref object FileFormat, ref object option3, ref object option4, ref object option5,
+			ref object option6, ref object option7, ref object option8, ref object option9, ref object option10, ref object option11,
+			ref object option12, ref object option13, ref object option14, ref object option15, ref object option16, ref object option17)
 		{
 			if ((WdSaveFormat)FileFormat != WdSaveFormat.wdFormatXPS || Environment.GetEnvironmentVariable("STANDIN_WORD_WITHOUT_XPS") == "1")
 			{
@@ -137,7 +134,7 @@ namespace Microsoft.Office.Interop.Word
 			}
 		}
 
-		public void Close(ref object SaveChanges, ref object OriginalFormat, ref object RouteDocument)
+		public void Close(ref object SaveChanges, ref object option2, ref object option3)
 		{
 			pages = null;
 		}
