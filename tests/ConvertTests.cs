@@ -16,12 +16,7 @@ public class ConvertTests
 {
 	const string Start = "Do you want to start conversion?";
 
-	readonly string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-
-	public ConvertTests()
-	{
-		Directory.CreateDirectory(dir);
-	}
+	readonly string dir = Ui.NewFolder();
 
 	/// <summary>
 	/// Writes a .docx into the test's folder, one page a string, each line a paragraph.
@@ -97,8 +92,8 @@ public class ConvertTests
 			Convert(form, doc, Path.Combine(dir, "low"), DialogResult.Yes, DialogResult.OK);
 		});
 		Assert.Equal(xpsBefore, Directory.GetFiles(Path.GetTempPath(), "*.xps"));
-		var best = new FileInfo(Path.Combine(dir, @"best\report-1.jpg"));
-		var low = new FileInfo(Path.Combine(dir, @"low\report-1.jpg"));
+		var best = new FileInfo(Path.Combine(dir, "best", "report-1.jpg"));
+		var low = new FileInfo(Path.Combine(dir, "low", "report-1.jpg"));
 		Assert.True(low.Length < best.Length);
 	}
 

@@ -90,6 +90,16 @@ static class Ui
 		return seen;
 	}
 
+	/// <summary>
+	/// A new empty folder in the temp folder.
+	/// </summary>
+	public static string NewFolder()
+	{
+		string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName());
+		System.IO.Directory.CreateDirectory(dir);
+		return dir;
+	}
+
 	public static T Get<T>(this ConvertForm form, string field)
 	{
 		return (T)typeof(ConvertForm).GetField(field, Hidden).GetValue(form);

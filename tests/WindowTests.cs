@@ -10,13 +10,6 @@ using Xunit;
 /// </summary>
 public class WindowTests
 {
-	static string NewFolder()
-	{
-		string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-		Directory.CreateDirectory(dir);
-		return dir;
-	}
-
 	[Fact]
 	public void StartOpensTheWindow()
 	{
@@ -45,7 +38,7 @@ public class WindowTests
 	[Fact]
 	public void OpenPutsTheFileAndItsFolder()
 	{
-		string dir = NewFolder();
+		string dir = Ui.NewFolder();
 		string doc = Path.Combine(dir, "my:report.docx");
 		File.WriteAllText(doc, "");
 		Ui.WithWindow(form =>
@@ -67,7 +60,7 @@ public class WindowTests
 	[Fact]
 	public void BrowsePutsTheFolderWithOneTrailingBackslash()
 	{
-		string dir = NewFolder();
+		string dir = Ui.NewFolder();
 		Ui.WithWindow(form =>
 		{
 			form.Get<TextBox>("folderTextBox").Text = dir;
