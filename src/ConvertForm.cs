@@ -57,8 +57,9 @@ namespace wordtojpg
             // "D:\docs\report\".
             folderTextBox.Text = Path.GetDirectoryName(fileTextBox.Text) + @"\" + Path.GetFileNameWithoutExtension(fileTextBox.Text).Replace(@"\", "").Replace(@"/", "").Replace(":", "").Replace(@"?", "").Replace(@"*", "").Replace(@"<", "").Replace(@">", "").Replace(@"|", "") + @"\";
             // For a root directory such as "C:\", GetDirectoryName already ends in a backslash, so
-            // the joined path would hold "\\".
-            folderTextBox.Text = folderTextBox.Text.Replace(@"\\", @"\"); 
+            // the joined path would hold "\\". The first character is kept, so a network path's
+            // leading "\\" stays.
+            folderTextBox.Text = folderTextBox.Text.Substring(0, 1) + folderTextBox.Text.Substring(1).Replace(@"\\", @"\"); 
             showStatus("");
         }
 
@@ -185,9 +186,10 @@ namespace wordtojpg
 			catch
 			{
 			}
-			// The XPS goes to the temp folder and is deleted in the finally block on every path,
-			// including early returns.
-			string output_xps = Path.ChangeExtension(Path.GetTempFileName(), "xps");
+			// The XPS goes to the temp folder. It and the empty file that GetTempFileName creates
+			// are deleted in the finally block on every path, including early returns.
+			string temp_file = Path.GetTempFileName();
+			string output_xps = Path.ChangeExtension(temp_file, "xps");
 			string image_prefix = Path.GetFileNameWithoutExtension(docname);
 			try
 			{
@@ -237,6 +239,13 @@ namespace wordtojpg
                     catch
                     {
                     }
+                }
+                try
+                {
+                    File.Delete(temp_file);
+                }
+                catch
+                {
                 }
                 showStatus("");
 				enableControls(true);
@@ -297,8 +306,8 @@ namespace wordtojpg
 								string image_path = System.IO.Path.Combine(folder, image_name + "-" + i2.ToString());
 								string jpg_path = image_path + ".jpg";
 								using (MemoryStream s1 = new MemoryStream((byte[])metafileData))
+								using (Bitmap b = new Bitmap(s1))
 								{
-									Bitmap b = new Bitmap(s1);
 									// Fits the page inside 992x1404 while keeping its aspect
 									// ratio.
 									saveBitmap(b, 992, 1404, (int)(trackBar.Value), jpg_path);
@@ -452,6 +461,7 @@ namespace wordtojpg
 			myEncoderParameters.Param[0] = jpgParameter;
 			// Saved through a FileStream, which takes the path as the program's other file calls
 			// do; under Mono, MONO_IOMAP maps its backslashes there and not in the native save.
+			using (newImage)
 			using (FileStream stream = File.Create(filePath))
 			{
 				newImage.Save(stream, jpgEncoder, myEncoderParameters);

@@ -143,7 +143,7 @@ public class ConvertTests
 	[Fact]
 	public void WithoutXpsExportOnlyTheFirstPageIsConverted()
 	{
-		string two = Docx("two.docx", "First page", "Second page");
+		string two = Docx("two.docx", "First page turns", "Second page");
 		string dotted = Docx("my.report.docx", "Only page");
 		System.Environment.SetEnvironmentVariable("STANDIN_WORD_WITHOUT_XPS", "1");
 		try

@@ -216,16 +216,20 @@ namespace Microsoft.Office.Interop.Word
 				}
 				text.Flatten();
 				PointF[] points = text.PathPoints;
-				// One polygon for each figure of the outline.
-				var counts = new List<int>();
+				byte[] types = text.PathTypes;
+				// One polygon for each figure of the outline; GDI+ refuses one of fewer than three
+				// points, which fills nothing anyway, so those are left out.
+				var figures = new List<List<PointF>>();
 				for (int i = 0; i < points.Length; i++)
 				{
-					if ((text.PathTypes[i] & (byte)PathPointType.PathTypeMask) == (byte)PathPointType.Start)
+					if ((types[i] & (byte)PathPointType.PathTypeMask) == (byte)PathPointType.Start)
 					{
-						counts.Add(0);
+						figures.Add(new List<PointF>());
 					}
-					counts[counts.Count - 1]++;
+					figures[figures.Count - 1].Add(points[i]);
 				}
+				figures.RemoveAll(figure => figure.Count < 3);
+				int count = figures.Sum(figure => figure.Count);
 				var emf = new BinaryWriter(new MemoryStream());
 				// EMR_HEADER: bounds in pixels, frame in hundredths of a millimetre (both inclusive),
 				// a reference device of 960 pixels to 254 mm; its size and record count are set last.
@@ -233,12 +237,12 @@ namespace Microsoft.Office.Interop.Word
 					0x464D4520, 0x10000, 0, 0, 1, 0, 0, 0, 960, 960, 254, 254);
 				// EMR_SELECTOBJECT of the stock black brush.
 				Write(emf, 37, 12, unchecked((int)0x80000004));
-				if (points.Length > 0)
+				if (count > 0)
 				{
 					Rectangle bounds = Rectangle.Round(text.GetBounds());
-					Write(emf, 91, 32 + counts.Count * 4 + points.Length * 4, bounds.Left, bounds.Top, bounds.Right, bounds.Bottom, counts.Count, points.Length);
-					counts.ForEach(emf.Write);
-					foreach (PointF point in points)
+					Write(emf, 91, 32 + figures.Count * 4 + count * 4, bounds.Left, bounds.Top, bounds.Right, bounds.Bottom, figures.Count, count);
+					figures.ForEach(figure => emf.Write(figure.Count));
+					foreach (PointF point in figures.SelectMany(figure => figure))
 					{
 						emf.Write((short)Math.Round(point.X));
 						emf.Write((short)Math.Round(point.Y));
@@ -248,7 +252,7 @@ namespace Microsoft.Office.Interop.Word
 				Write(emf, 14, 20, 0, 16, 20);
 				byte[] bytes = ((MemoryStream)emf.BaseStream).ToArray();
 				BitConverter.GetBytes(bytes.Length).CopyTo(bytes, 48);
-				BitConverter.GetBytes(points.Length > 0 ? 4 : 3).CopyTo(bytes, 52);
+				BitConverter.GetBytes(count > 0 ? 4 : 3).CopyTo(bytes, 52);
 				return bytes;
 			}
 		}
