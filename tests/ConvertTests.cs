@@ -143,6 +143,7 @@ public class ConvertTests
 	[Fact]
 	public void WithoutXpsExportOnlyTheFirstPageIsConverted()
 	{
+		// "turns" gives an outline figure of one point, which GDI+ refuses to draw.
 		string two = Docx("two.docx", "First page turns", "Second page");
 		string dotted = Docx("my.report.docx", "Only page");
 		System.Environment.SetEnvironmentVariable("STANDIN_WORD_WITHOUT_XPS", "1");
