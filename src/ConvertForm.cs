@@ -256,7 +256,7 @@ namespace wordtojpg
         private bool convertWord(string wordname, string folder, string image_name)
 		{
 			object filename = wordname;
-			object ConfirmConversions = false;
+			object falseValue = false;
 			object ReadOnly = true;
 			object missingValue = Missing.Value;
 			Microsoft.Office.Interop.Word.Application wordApp = null;
@@ -274,9 +274,9 @@ namespace wordtojpg
 					wordApp = (Microsoft.Office.Interop.Word.Application) Microsoft.VisualBasic.Interaction.CreateObject("Word.Application");
 					// Opened read-only. The fourth argument, AddToRecentFiles, gets false.
 					wordDoc = wordApp.Documents.Open(ref filename,
-						ref ConfirmConversions,
+						ref falseValue,
 						ref ReadOnly,
-						ref ConfirmConversions,
+						ref falseValue,
 						ref missingValue,
 						ref missingValue,
 						ref missingValue,
@@ -327,11 +327,11 @@ namespace wordtojpg
 					// same-named events.
 					if (wordDoc != null)
 					{
-						((Microsoft.Office.Interop.Word._Document)wordDoc).Close(ref ConfirmConversions, ref missingValue, ref missingValue);
+						((Microsoft.Office.Interop.Word._Document)wordDoc).Close(ref falseValue, ref missingValue, ref missingValue);
 					}
 					if (wordApp != null)
 					{
-						((Microsoft.Office.Interop.Word._Application)wordApp).Quit(ref ConfirmConversions, ref missingValue, ref missingValue);
+						((Microsoft.Office.Interop.Word._Application)wordApp).Quit(ref falseValue, ref missingValue, ref missingValue);
 					}
 					wordDoc = null;
 					wordApp = null;
@@ -369,7 +369,7 @@ namespace wordtojpg
 			}
 			object filename = wordname;
 			object newFilename = xpsname;
-			object missing = false;
+			object falseValue = false;
 			object readOnly = true;
 			object wordFormat = Microsoft.Office.Interop.Word.WdSaveFormat.wdFormatXPS;
 			object missingValue = Missing.Value;
@@ -382,7 +382,7 @@ namespace wordtojpg
 					showStatus("Opening...");
 					wordApp = (Microsoft.Office.Interop.Word.Application)Microsoft.VisualBasic.Interaction.CreateObject("Word.Application");
 					wordDoc = wordApp.Documents.Open(
-						ref filename, ref missing, ref readOnly, ref missingValue, ref missingValue, ref missingValue,
+						ref filename, ref falseValue, ref readOnly, ref missingValue, ref missingValue, ref missingValue,
 						ref missingValue, ref missingValue, ref missingValue, ref missingValue, ref missingValue,
 						ref missingValue, ref missingValue, ref missingValue, ref missingValue, ref missingValue);
 					showStatus("Converting...");
@@ -413,11 +413,11 @@ namespace wordtojpg
 				{
 					if (wordDoc != null)
 					{
-						((Microsoft.Office.Interop.Word._Document)wordDoc).Close(ref missing, ref missingValue, ref missingValue);
+						((Microsoft.Office.Interop.Word._Document)wordDoc).Close(ref falseValue, ref missingValue, ref missingValue);
 					}
 					if (wordApp != null)
 					{
-						((Microsoft.Office.Interop.Word._Application)wordApp).Quit(ref missing, ref missingValue, ref missingValue);
+						((Microsoft.Office.Interop.Word._Application)wordApp).Quit(ref falseValue, ref missingValue, ref missingValue);
 					}
 					wordDoc = null;
 					wordApp = null;
