@@ -301,16 +301,15 @@ namespace wordtojpg
 							if (pane.Pages.Count > 0)
 							{
 								// set page number
-								int i2 = 1;
-								object metafileData = pane.Pages[i2].EnhMetaFileBits;
-								string image_path = System.IO.Path.Combine(folder, image_name + "-" + i2.ToString());
-								string jpg_path = image_path + ".jpg";
-								using (MemoryStream s1 = new MemoryStream((byte[])metafileData))
-								using (Bitmap b = new Bitmap(s1))
+								int pageNumber = 1;
+								object metafileData = pane.Pages[pageNumber].EnhMetaFileBits;
+								string jpg_path = System.IO.Path.Combine(folder, image_name + "-" + pageNumber.ToString() + ".jpg");
+								using (MemoryStream metafileStream = new MemoryStream((byte[])metafileData))
+								using (Bitmap b = new Bitmap(metafileStream))
 								{
 									// Fits the page inside 992x1404 while keeping its aspect
 									// ratio.
-									saveBitmap(b, 992, 1404, (int)(trackBar.Value), jpg_path);
+									saveBitmap(b, 992, 1404, trackBar.Value, jpg_path);
 								}
 							}
 
