@@ -10,7 +10,7 @@ using wordtojpg;
 using Xunit;
 
 /// <summary>
-/// Jobs 5 to 7: Convert, and the checks and failures on its way.
+/// Convert, and the checks and failures on its way.
 /// </summary>
 public class ConvertTests
 {

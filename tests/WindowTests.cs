@@ -6,7 +6,7 @@ using wordtojpg;
 using Xunit;
 
 /// <summary>
-/// Jobs 1 to 4 and 9: the window and its own controls.
+/// The window and its own controls.
 /// </summary>
 public class WindowTests
 {
