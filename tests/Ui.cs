@@ -15,7 +15,7 @@ using wordtojpg;
 /// </summary>
 static class Ui
 {
-	const BindingFlags Hidden = BindingFlags.NonPublic | BindingFlags.Instance;
+	public const BindingFlags Hidden = BindingFlags.NonPublic | BindingFlags.Instance;
 
 	/// <summary>
 	/// Runs body on a thread of its own, as Program.Main runs, and throws what it threw.

@@ -76,7 +76,7 @@ public class WindowTests
 		{
 			TrackBar trackBar = form.Get<TrackBar>("trackBar");
 			trackBar.Value = 55;
-			typeof(TrackBar).GetMethod("OnScroll", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+			typeof(TrackBar).GetMethod("OnScroll", Ui.Hidden)
 				.Invoke(trackBar, new object[] { System.EventArgs.Empty });
 			Assert.Equal("JPEG Quality (55%)", form.Get<GroupBox>("jpegGroupBox").Text);
 		});
